@@ -28,12 +28,15 @@ namespace BradaTra
         private void Scan_Click(object sender, RoutedEventArgs e)
         {
             ScannerImageConverter.counter++;
-            ScannerImageConverter.imagePath = @"C:\Scannned Files\" + ScannerImageConverter.counter + ".jpg";
+            string imagePath = @"C:\Scannned Files\" + ScannerImageConverter.counter + ".jpg";
             _scanViewModel.ScannedImage = null;
-            _scanViewModel.Scan(ScannerImageConverter.imagePath);
+            _scanViewModel.Scan(imagePath);
             ScannedImageView.Source = _scanViewModel.ScannedImage;
             if (_scanViewModel.ScannedImage != null)
-                ScannedImage.imageList.Add(new ScannedImage { id = ScannerImageConverter.counter, filePath = ScannerImageConverter.imagePath });
+            {
+                ScannerImageConverter.imagePath = imagePath;
+                ScannedImage.imageList.Add(new ScannedImage { id = ScannerImageConverter.counter, filePath = imagePath });
+            }
         }
 
         /// <summary>

@@ -27,8 +27,8 @@ namespace BradaTra.Service
         public async Task UploadFile(string uri, string uploadFilePath)
         {
             var endpoint = uri.Split('?')[0];
-            string queryString = uri.Split('?')[1];
-            string[] keyValuePairs = queryString.Split('&');
+            string queryString = uri.Contains("?") ? uri.Substring(uri.IndexOf('?') + 1) : "";
+            string[] keyValuePairs = queryString.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
             Debug.WriteLine(endpoint);
             Debug.WriteLine(queryString);
             Debug.WriteLine(keyValuePairs);
@@ -41,9 +41,9 @@ namespace BradaTra.Service
                 request.AddFile("file", uploadFilePath, null);
                 foreach (var keyValue in keyValuePairs)
                 {
-                    string[] parameter = keyValue.Split('=');
+                    string[] parameter = keyValue.Split(new[] { '=' }, 2);
 
-                    request.AddParameter(parameter[0], parameter[1]);
+                    request.AddParameter(HttpUtility.UrlDecode(parameter[0]), parameter.Length > 1 ? HttpUtility.UrlDecode(parameter[1]) : "");
                 }
                 response = await client.ExecuteAsync(request);
 
