@@ -27,9 +27,9 @@ namespace BradaTra.ViewModel
         public BitmapSource ConvertScannedImage(ImageFile imageFile, string filePath)
         {
             if (imageFile == null) return null;            
-            string someFile = System.IO.Path.GetTempFileName();
-            System.IO.File.Delete(someFile);
-            imageFile.SaveFile(someFile);
+            string tempFile = System.IO.Path.GetTempFileName();
+            System.IO.File.Delete(tempFile);
+            imageFile.SaveFile(tempFile);
 
             if (!System.IO.Directory.Exists(@"C:\Scannned Files"))
             {
@@ -44,12 +44,12 @@ namespace BradaTra.ViewModel
             EncodeFile(imageFile, filePath);
 
             BitmapFrame bitFrame;
-            using (FileStream stream = File.OpenRead(someFile))
+            using (FileStream stream = File.OpenRead(tempFile))
             {
                 bitFrame = BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
                 stream.Close();
             }
-            File.Delete(someFile);
+            File.Delete(tempFile);
             return bitFrame;
         }
 
@@ -73,7 +73,7 @@ namespace BradaTra.ViewModel
 
                             ImageCodecInfo[] imageDecoders = ImageCodecInfo.GetImageDecoders();
 
-                            ImageCodecInfo imageCodecInfo = codexx(imageDecoders);
+                            ImageCodecInfo imageCodecInfo = GetJpegCodec(imageDecoders);
                             System.Drawing.Imaging.Encoder myEncoder = System.Drawing.Imaging.Encoder.Quality;
                             EncoderParameters myEncoderParams = new EncoderParameters(1);
                             EncoderParameter myJpgEncoder = new EncoderParameter(myEncoder, 80L);
@@ -90,7 +90,7 @@ namespace BradaTra.ViewModel
         /// </summary>
         /// <param name="codecs">The Image decoders</param>
         /// <returns></returns>
-        private ImageCodecInfo codexx(ImageCodecInfo[] codecs)
+        private ImageCodecInfo GetJpegCodec(ImageCodecInfo[] codecs)
         {
             foreach (ImageCodecInfo codec in codecs)
             {
@@ -118,8 +118,8 @@ namespace BradaTra.ViewModel
                 if (bytes != null)
                 {
 
-                    var memoyStream = new MemoryStream(bytes);
-                    return BitmapFrame.Create(memoyStream);
+                    var memoryStream = new MemoryStream(bytes);
+                    return BitmapFrame.Create(memoryStream);
                 }
             }
             return null;
