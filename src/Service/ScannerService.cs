@@ -18,39 +18,37 @@ namespace BradaTra.Service
         {
             try
             {
-                WIA.ImageFile imageFile;
                 WIA.CommonDialog commonDialog = new WIA.CommonDialogClass();
-                imageFile = commonDialog.ShowAcquireImage(WIA.WiaDeviceType.ScannerDeviceType, WIA.WiaImageIntent.ColorIntent, WIA.WiaImageBias.MaximizeQuality, FormatID.wiaFormatJPEG, false, true, false);
-                return imageFile;
+                return commonDialog.ShowAcquireImage(WIA.WiaDeviceType.ScannerDeviceType, WIA.WiaImageIntent.ColorIntent, WIA.WiaImageBias.MaximizeQuality, FormatID.wiaFormatJPEG, false, true, false);
             }
             catch (COMException cx)
             {
-                uint errorx = (uint)cx.ErrorCode;
+                uint errorCode = (uint)cx.ErrorCode;
                 if (cx.ErrorCode == -2145320939)
                 {
                     throw new ScannerNotFoundException();
                 }
-                if (errorx == 2149646342)
+                if (errorCode == 2149646342)
                 {
                     throw new ScannerException("The scanner is busy or isn't ready");
 
                 }
-                if (errorx == 2149646436)
+                if (errorCode == 2149646436)
                 {
                     throw new ScannerException("The scanning process has been cancelled.");
 
                 }
-                if (errorx == 2149646348)
+                if (errorCode == 2149646348)
                 {
                     throw new ScannerException("There is an incorrect setting on the WIA device.");
 
                 }
-                if (errorx == 2149646341)
+                if (errorCode == 2149646341)
                 {
                     throw new ScannerException("The device is offline. Make sure the device is powered on and connected to the PC.");
 
                 }
-                if (errorx == 2149646337)
+                if (errorCode == 2149646337)
                 {
                     throw new ScannerException("An unknown error has occurred with the WIA device.");
                 }
