@@ -48,9 +48,9 @@ namespace BradaTra.Service
                 response = await client.ExecuteAsync(request);
 
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                throw exe;
+                throw ex;
             }
             if (response.IsSuccessful)
                 MessageBox.Show("Successfully uploaded file", "File Uploaded", MessageBoxButton.OK, MessageBoxImage.Information);
